@@ -1,0 +1,3 @@
+using Veltevik.LogViewer.Common;
+
+namespace Veltevik.Sql.IPAddress { public class LookupAvailable : IAddOn { } }
