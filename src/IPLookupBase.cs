@@ -49,7 +49,7 @@ namespace Veltevik.Sql.IPAddress
       // is a string. Running out of keys while still on a dictionary also gives the fallback.
       foreach (var key in LookupPath)
       {
-        if (!(ipData is {}) || !ipData.TryGetValue(key, out var result)) break;
+        if (ipData is null || !ipData.TryGetValue(key, out var result)) break;
         ipData = result as Dictionary<string, object>;
         if (ipData is null) return result as string ?? CountryUnknown;
       }
