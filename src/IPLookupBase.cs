@@ -34,17 +34,15 @@ namespace Veltevik.Sql.IPAddress
     {
       if (_reader is null)
       {
-        var success = Initialize();
         // Without a usable database file, each call returns the fallback rather than throwing.
-        if (!success || _reader is null) return CountryUnknown;
+        if (!Initialize() || _reader is null) return CountryUnknown;
       }
 
-      var dbIp = (string)parameters[0];
-      var address = GetAddress(dbIp);
+      var address = GetAddress((string)parameters[0]);
       // Text that does not parse as an address, including null, gives the fallback.
       if (address is null) return CountryUnknown;
 
-      Dictionary<string, object> ipData = _reader.Find<Dictionary<string, object>>(address, injectables: null);
+      Dictionary<string, object> ipData = _reader.Find<Dictionary<string, object>>(address);
       // Descends one key per step. A non-dictionary value ends the walk and is returned only if it
       // is a string. Running out of keys while still on a dictionary also gives the fallback.
       foreach (var key in LookupPath)
